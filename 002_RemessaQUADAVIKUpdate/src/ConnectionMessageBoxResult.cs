@@ -1,0 +1,10 @@
+namespace RemessaQUADAVIKUpdate
+{
+    public enum ConnectionMessageBoxResult
+    {
+        None,
+        ConfigureProxy,
+        TryAgain,
+        OpenApp
+    }
+}
