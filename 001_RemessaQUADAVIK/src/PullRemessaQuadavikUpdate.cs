@@ -14,7 +14,7 @@ namespace RemessaQUADAVIK
     {
         private const string CONFIG_FILE_NAME = "Config.xml";
 
-        private static string APPLICATION_DIRECTORY = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Replace(@"\", "//").Remove(0, 7);
+        private static string APPLICATION_DIRECTORY = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
         #region Attributes
 

@@ -6,12 +6,14 @@ using System.IO;
 using System.Threading;
 using System.Xml;
 using System.Text;
+using RemessaQUADAVIK;
+using RemessaQUADAVIKUpdate.Properties;
 
 namespace RemessaQUADAVIKUpdate
 {
     public partial class RemessaUpdate : Form
     {
-        private static string APPLICATION_DIRECTORY = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).Replace("\\", "//").Remove(0, 7);
+        private static string APPLICATION_DIRECTORY = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         private const string CONFIG_FILE_NAME = "Config.xml";
         private WebClient _client;
         private bool _proxyOrConnectionError;
@@ -50,7 +52,7 @@ namespace RemessaQUADAVIKUpdate
 
             try
             {
-                byte[] res = this._client.DownloadData("https://adm.example/HotVersionShipment/current_version.txt");
+                byte[] res = this._client.DownloadData(Settings.Default.UpdateServerAddress + "current_version.txt");
 
                 this._currentVersion = Encoding.UTF8.GetString(res);
 
@@ -65,7 +67,7 @@ namespace RemessaQUADAVIKUpdate
 
                 if (!this._currentVersion.Equals(this._defaultVersion) || !File.Exists(path))
                 {
-                    byte[] data = this._client.DownloadData("https://adm.example/HotVersionShipment/RemessaQUADAVIK.exe");
+                    byte[] data = this._client.DownloadData(Settings.Default.UpdateServerAddress + "RemessaQUADAVIK.exe");
                     this.SaveConfigFile(true);
 
                     return data;

@@ -12,5 +12,14 @@ namespace RemessaQUADAVIKUpdate.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://adm.example/HotVersionShipment/")]
+        public string UpdateServerAddress {
+            get {
+                return ((string)(this["UpdateServerAddress"]));
+            }
+        }
     }
 }
