@@ -54,7 +54,6 @@ namespace RemessaQUADAVIK
             this.colDacte = new System.Windows.Forms.DataGridViewButtonColumn();
             ((System.ComponentModel.ISupportInitialize)(this.logoPB)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvLista)).BeginInit();
-            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyleDacte = new System.Windows.Forms.DataGridViewCellStyle();
             this.SuspendLayout();
             // 
             // logoPB
@@ -101,6 +100,7 @@ namespace RemessaQUADAVIK
             this.dgvLista.Size = new System.Drawing.Size(960, 450);
             this.dgvLista.TabIndex = 1;
             this.dgvLista.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvLista_CellContentClick);
+            this.dgvLista.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvLista_CellFormatting);
             this.dgvLista.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvLista_CellEndEdit);
             // 
             // colDocumento
@@ -216,8 +216,6 @@ namespace RemessaQUADAVIK
             // 
             // colDacte
             // 
-            dataGridViewCellStyleDacte.NullValue = "Vincular";
-            this.colDacte.DefaultCellStyle = dataGridViewCellStyleDacte;
             this.colDacte.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.colDacte.HeaderText = "DACTE";
             this.colDacte.Name = "colDacte";

@@ -143,6 +143,16 @@ namespace RemessaQUADAVIK
             new DacteInformation().ShowDialog(this);
         }
 
+        private void dgvLista_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            // A title that was never linked shows the same text that updateVincula gives it.
+            if (e.ColumnIndex == this.colDacte.Index && e.Value == null)
+            {
+                e.Value = "Vincular";
+                e.FormattingApplied = true;
+            }
+        }
+
         public void updateVincula(DataGridView view, int row)
         {
             view.Rows[row].Cells[this.colDacte.Index].Value = TitulosDactes.ContainsKey(row) ? "Vinculado" : "Vincular";

@@ -74,6 +74,22 @@ namespace RemessaQUADAVIK.Tests
             }
         }
 
+        /// <summary>Types text into a grid cell and leaves it, as a user does.</summary>
+        public static void Edit(DataGridView grid, int row, string column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+            PumpUntil(() => false, 300);
+        }
+
+        public static void ClickCell(DataGridView grid, int row, string column)
+        {
+            MethodInfo onClick = typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            onClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+        }
+
         public static string ClosedPortAddress()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

@@ -83,7 +83,7 @@ namespace ImportacaoDeNotas
             this.MinimizeBox = false;
             this.Name = "CustomMessageBox";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.pnlButtons.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
