@@ -31,6 +31,7 @@ namespace RemessaQUADAVIK
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RemessaQUADAVIK));
             this.logoPB = new System.Windows.Forms.PictureBox();
             this.dgvLista = new System.Windows.Forms.DataGridView();
+            this.btnGerarRemessa = new System.Windows.Forms.Button();
             this.colDocumento = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colDataEmissao = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colDataVencimento = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -220,11 +221,23 @@ namespace RemessaQUADAVIK
             this.colDacte.HeaderText = "DACTE";
             this.colDacte.Name = "colDacte";
             // 
+            // btnGerarRemessa
+            // 
+            this.btnGerarRemessa.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnGerarRemessa.Location = new System.Drawing.Point(852, 521);
+            this.btnGerarRemessa.Name = "btnGerarRemessa";
+            this.btnGerarRemessa.Size = new System.Drawing.Size(120, 28);
+            this.btnGerarRemessa.TabIndex = 2;
+            this.btnGerarRemessa.Text = "Gerar Remessa";
+            this.btnGerarRemessa.UseVisualStyleBackColor = true;
+            this.btnGerarRemessa.Click += new System.EventHandler(this.btnGerarRemessa_Click);
+            // 
             // RemessaQUADAVIK
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(984, 561);
+            this.Controls.Add(this.btnGerarRemessa);
             this.Controls.Add(this.dgvLista);
             this.Controls.Add(this.logoPB);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -242,6 +255,7 @@ namespace RemessaQUADAVIK
 
         private System.Windows.Forms.PictureBox logoPB;
         public System.Windows.Forms.DataGridView dgvLista;
+        private System.Windows.Forms.Button btnGerarRemessa;
         private System.Windows.Forms.DataGridViewTextBoxColumn colDocumento;
         private System.Windows.Forms.DataGridViewTextBoxColumn colDataEmissao;
         private System.Windows.Forms.DataGridViewTextBoxColumn colDataVencimento;

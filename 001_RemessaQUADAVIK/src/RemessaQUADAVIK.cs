@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using RemessaQUADAVIK.ImportacaoCNAB;
 
 namespace RemessaQUADAVIK
 {
@@ -83,6 +84,142 @@ namespace RemessaQUADAVIK
             Thread pull = new Thread(new PullRemessaQuadavikUpdate().Pull);
             pull.IsBackground = true;
             pull.Start();
+        }
+
+        private void btnGerarRemessa_Click(object sender, EventArgs e)
+        {
+            this.dgvLista.EndEdit();
+
+            IsValid = true;
+            string mensagens = string.Empty;
+            foreach (DataGridViewRow row in this.dgvLista.Rows)
+            {
+                if (row.IsNewRow)
+                {
+                    continue;
+                }
+
+                foreach (Validacao validacao in this.validacoes)
+                {
+                    string message = null;
+                    if (!validacao.Validar(row, this, ref message))
+                    {
+                        mensagens += message + Environment.NewLine;
+                    }
+                }
+            }
+
+            if (!IsValid)
+            {
+                this.showMessage(mensagens, "Erro ao gerar remessa");
+                return;
+            }
+
+            DateTime agora = DateTime.Now;
+            string nomeArquivo = "REMESSA_" + agora.ToString("yyyyMMdd_HHmmss");
+            FileDirecotryManager diretorios = new FileDirecotryManager();
+            string raiz = diretorios.RootDiretoryGenerate();
+            string zip = Path.Combine(diretorios.OutputDiretoryGenerate(), nomeArquivo + ".zip");
+
+            File.WriteAllText(Path.Combine(raiz, nomeArquivo + ".txt"), this.geraCNAB(agora).ToString());
+            new FileManager().GenerateZIPFile(raiz, zip);
+            diretorios.ClearDirectoryWithSub(raiz);
+
+            this.gravaSacados();
+
+            this.showMessage("Arquivo de remessa gerado em: " + zip, "Importante");
+        }
+
+        private string texto(DataGridViewRow row, DataGridViewColumn column)
+        {
+            return Convert.ToString(row.Cells[column.Index].Value);
+        }
+
+        /// <summary>
+        /// A value in reais as whole cents: "1.500,50" gives "150050"; an empty value gives "".
+        /// </summary>
+        private static string centavos(string valor)
+        {
+            return string.IsNullOrEmpty(valor) ? string.Empty : Math.Round(Convert.ToDecimal(valor) * 100).ToString("0");
+        }
+
+        private CNAB geraCNAB(DateTime data)
+        {
+            CNAB cnab = new CNAB();
+            cnab.SetHeader(data.ToString("ddMMyy"));
+
+            // The header is record 1; a title with a CT-e key also takes the number of its auxiliary line.
+            int sequencia = 2;
+            foreach (DataGridViewRow row in this.dgvLista.Rows)
+            {
+                if (row.IsNewRow)
+                {
+                    continue;
+                }
+
+                string error = null;
+                string cep = Formatacoes.formataInteiros(this.texto(row, this.colCEP), ref error);
+                string inscricao = Formatacoes.formataInteiros(this.texto(row, this.colCPFCNPJ), ref error);
+                string documento = this.texto(row, this.colDocumento);
+                string endereco = this.texto(row, this.colEndereco);
+                string chave = this.texto(row, this.colChaveCTe);
+
+                cnab.SetBodyLine(cep.Substring(0, 5), cep.Substring(5, 3), documento,
+                    Convert.ToDateTime(this.texto(row, this.colDataEmissao)).ToString("ddMMyy"),
+                    Convert.ToDateTime(this.texto(row, this.colDataVencimento)).ToString("ddMMyy"),
+                    documento, endereco, "01", inscricao.Length == 11 ? "01" : "02", inscricao,
+                    this.texto(row, this.colNome), "01", sequencia,
+                    centavos(this.texto(row, this.colDesconto)), centavos(this.texto(row, this.colValor)),
+                    endereco, this.texto(row, this.colNumero), this.texto(row, this.colComplemento),
+                    this.texto(row, this.colBairro), this.texto(row, this.colCidade), this.texto(row, this.colUF),
+                    this.texto(row, this.colEmail), Formatacoes.formataInteiros(this.texto(row, this.colTelefone), ref error),
+                    chave.Length == 44 ? chave.Substring(25, 9) : string.Empty,
+                    chave.Length == 44 ? chave.Substring(22, 3) : string.Empty,
+                    chave);
+
+                sequencia += string.IsNullOrEmpty(chave) ? 1 : 2;
+            }
+
+            cnab.SetFooter(sequencia.ToString());
+            return cnab;
+        }
+
+        /// <summary>
+        /// Stores each title's payer in the register and writes it to Sacados.xml.
+        /// </summary>
+        private void gravaSacados()
+        {
+            foreach (DataGridViewRow row in this.dgvLista.Rows)
+            {
+                if (row.IsNewRow)
+                {
+                    continue;
+                }
+
+                string inscricao = this.texto(row, this.colCPFCNPJ);
+                Sacados sacado = DacteInformation.ListaBase.Find(s => s.Ind == inscricao);
+                if (sacado == null)
+                {
+                    sacado = new Sacados { Ind = inscricao };
+                    DacteInformation.ListaBase.Add(sacado);
+                }
+
+                sacado.Nom = this.texto(row, this.colNome);
+                sacado.End = this.texto(row, this.colEndereco);
+                sacado.NroEnd = this.texto(row, this.colNumero);
+                sacado.Bai = this.texto(row, this.colBairro);
+                sacado.Cid = this.texto(row, this.colCidade);
+                sacado.Uf = this.texto(row, this.colUF);
+                sacado.Cep = this.texto(row, this.colCEP);
+                sacado.Tel = this.texto(row, this.colTelefone);
+                sacado.Cel = this.texto(row, this.colCelular);
+                sacado.Mail = this.texto(row, this.colEmail);
+            }
+
+            using (var writer = new StreamWriter(SacadosFilePath()))
+            {
+                new XmlSerializer(typeof(ListaBaseXML)).Serialize(writer, DacteInformation.ListaBase);
+            }
         }
 
         private void dgvLista_CellEndEdit(object sender, DataGridViewCellEventArgs e)

@@ -10,7 +10,7 @@ using MainWindow = RemessaQUADAVIK.RemessaQUADAVIK;
 
 namespace RemessaQUADAVIK.Tests
 {
-    public class MainWindowTests : IDisposable
+    public partial class MainWindowTests : IDisposable
     {
         public static readonly string Directory = Path.GetDirectoryName(new Uri(typeof(MainWindow).Assembly.CodeBase).LocalPath);
         public static readonly string SacadosPath = Path.Combine(Directory, "Sacados.xml");
