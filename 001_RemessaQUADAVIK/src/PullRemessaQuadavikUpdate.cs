@@ -7,6 +7,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
+using RemessaQUADAVIK.Properties;
 
 namespace RemessaQUADAVIK
 {
@@ -129,7 +130,7 @@ namespace RemessaQUADAVIK
                 AssignProxy();
             }
 
-            byte[] versionDownload = _client.DownloadData("https://updates.example/HotVersionShipment/current_version_update.txt");
+            byte[] versionDownload = _client.DownloadData(Settings.Default.UpdateServerAddress + "current_version_update.txt");
 
             _currentVersion = Encoding.UTF8.GetString(versionDownload);
 
@@ -147,7 +148,7 @@ namespace RemessaQUADAVIK
 
             if (!_currentVersion.Equals(_defaultVersion) || !File.Exists(exeFileOriginPath))
             {
-                return _client.DownloadData("https://updates.example/HotVersionShipment/RemessaQUADAVIKUpdate.exe");
+                return _client.DownloadData(Settings.Default.UpdateServerAddress + "RemessaQUADAVIKUpdate.exe");
             }
 
             return null;

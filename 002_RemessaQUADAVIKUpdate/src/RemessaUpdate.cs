@@ -247,7 +247,7 @@ namespace RemessaQUADAVIKUpdate
         /// </summary>
         public void OpenRemessaQUADAVIK()
         {
-            string filePath = RemessaUpdate.APPLICATION_DIRECTORY + "\\RemessaQUADAVIK.exe";
+            string filePath = Path.Combine(RemessaUpdate.APPLICATION_DIRECTORY, "RemessaQUADAVIK.exe");
 
             if (File.Exists(filePath))
             {

@@ -10,7 +10,7 @@ using UpdaterSettings = updater::RemessaQUADAVIKUpdate.Properties.Settings;
 
 namespace RemessaQUADAVIK.Tests
 {
-    public class UpdaterTests : IDisposable
+    public partial class UpdaterTests : IDisposable
     {
         private static readonly string Directory = Path.GetDirectoryName(new Uri(typeof(RemessaUpdate).Assembly.CodeBase).LocalPath);
         private static readonly string ConfigPath = Path.Combine(Directory, "Config.xml");

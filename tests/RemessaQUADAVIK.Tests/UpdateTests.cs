@@ -1,0 +1,109 @@
+extern alias updater;
+using System;
+using System.IO;
+using System.Text;
+using updater::RemessaQUADAVIKUpdate;
+using Xunit;
+using Encrypter = updater::RemessaQUADAVIK.GeneralEncrypter;
+using MainSettings = RemessaQUADAVIK.Properties.Settings;
+
+namespace RemessaQUADAVIK.Tests
+{
+    /// <summary>U1, U2 and P1: both updates, against a server of the test's own on 127.0.0.1.</summary>
+    public partial class UpdaterTests
+    {
+        private static readonly string MainExe = Path.Combine(Directory, "RemessaQUADAVIK.exe");
+        private static readonly string UpdaterExe = Path.Combine(Directory, "RemessaQUADAVIKUpdate.exe");
+        private static readonly string FakeApp = Path.Combine(Directory, "FakeApp.exe");
+        private static readonly string Started = Path.Combine(Directory, "started.txt");
+
+        /// <summary>The server holds FakeApp, version 7.7.7.7, as both programs.</summary>
+        private static Tuple<int, byte[]> Serve(string name)
+        {
+            if (name.StartsWith("current_version")) return Tuple.Create(200, Encoding.UTF8.GetBytes("7.7.7.7"));
+            if (name.EndsWith(".exe")) return Tuple.Create(200, File.ReadAllBytes(FakeApp));
+            return Status(404);
+        }
+
+        /// <summary>Runs act with the program file set aside and puts it back afterwards.</summary>
+        private static void WithProgramAside(string program, Action act, bool keep = false)
+        {
+            byte[] original = File.ReadAllBytes(program);
+            if (!keep) File.Delete(program);
+            try
+            {
+                act();
+            }
+            finally
+            {
+                File.Delete(program);
+                File.WriteAllBytes(program, original);
+                File.Delete(Started);
+            }
+        }
+
+        private static UC Update(TestServer server)
+        {
+            PointAt(server.Address);
+            using (var form = new RemessaUpdate())
+            {
+                form.Show();
+                Assert.True(Ui.PumpUntil(() => form.IsDisposed));
+            }
+            Assert.True(Ui.PumpUntil(() => File.Exists(Started)));
+            return UC.Load(ConfigPath);
+        }
+
+        [Fact]
+        public void U1_Update_DownloadsTheNewVersion_SavesConfig_AndStartsIt()
+        {
+            WithProgramAside(MainExe, () =>
+            {
+                using (var server = new TestServer(Serve))
+                {
+                    UC config = Update(server);
+
+                    Assert.Equal(new[] { "current_version.txt", "RemessaQUADAVIK.exe" }, server.Requests);
+                    Assert.Equal(File.ReadAllBytes(FakeApp), File.ReadAllBytes(MainExe));
+                    Assert.Equal("7.7.7.7", Encrypter.Decrypt(config.V));
+                    Assert.Equal(DateTime.Now.ToShortDateString(), Encrypter.Decrypt(config.X));
+                    Assert.Equal("False", Encrypter.Decrypt(config.HP));
+                }
+            });
+        }
+
+        [Fact]
+        public void U2_UpToDate_DownloadsNothing_SavesConfig_AndStartsTheProgram()
+        {
+            WithProgramAside(MainExe, () =>
+            {
+                File.Copy(FakeApp, MainExe);
+                using (var server = new TestServer(Serve))
+                {
+                    UC config = Update(server);
+
+                    Assert.Equal(new[] { "current_version.txt" }, server.Requests);
+                    Assert.Equal("7.7.7.7", Encrypter.Decrypt(config.V));
+                }
+            });
+        }
+
+        [Fact]
+        public void P1_TheMainProgramReplacesTheUpdater_OnlyWhenItsVersionDiffers()
+        {
+            WithProgramAside(UpdaterExe, () =>
+            {
+                using (var server = new TestServer(Serve))
+                {
+                    MainSettings.Default["UpdateServerAddress"] = server.Address;
+                    new PullRemessaQuadavikUpdate().Pull();
+                    Assert.Equal(File.ReadAllBytes(FakeApp), File.ReadAllBytes(UpdaterExe));
+                    Assert.Equal(new[] { "current_version_update.txt", "RemessaQUADAVIKUpdate.exe" }, server.Requests);
+
+                    new PullRemessaQuadavikUpdate().Pull();
+                    Assert.Equal(3, server.Requests.Count);
+                }
+            }, true);
+        }
+    }
+}
