@@ -94,6 +94,7 @@ namespace RemessaQUADAVIKUpdate
                             case HttpStatusCode.Forbidden:
                                 this.Invoke(new MethodInvoker(this.ProxyRequired));
                                 return null;
+                            case HttpStatusCode.Unauthorized:
                             case HttpStatusCode.ProxyAuthenticationRequired:
                                 this.Invoke(new MethodInvoker(this.ProxyRequired));
                                 return null;

@@ -100,19 +100,22 @@ namespace RemessaQUADAVIK.Tests
         }
     }
 
-    /// <summary>An update server of the test's own on 127.0.0.1: answers each path with a status and body.</summary>
+    /// <summary>
+    /// An update server of the test's own on 127.0.0.1, or on every address when it is named by host:
+    /// answers each path with a status and body.
+    /// </summary>
     sealed class TestServer : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
         public readonly List<string> Requests = new List<string>();
         public string Address { get; private set; }
 
-        public TestServer(Func<string, Tuple<int, byte[]>> answer)
+        public TestServer(Func<string, Tuple<int, byte[]>> answer, string host = null)
         {
-            string prefix = Ui.ClosedPortAddress().Replace("HotVersionShipment/", "");
+            string prefix = Ui.ClosedPortAddress().Replace("HotVersionShipment/", "").Replace("127.0.0.1", host == null ? "127.0.0.1" : "+");
             this._listener.Prefixes.Add(prefix);
             this._listener.Start();
-            this.Address = prefix + "HotVersionShipment/";
+            this.Address = prefix.Replace("+", host) + "HotVersionShipment/";
             new Thread(() =>
             {
                 while (this._listener.IsListening)
@@ -124,6 +127,7 @@ namespace RemessaQUADAVIK.Tests
                         lock (this.Requests) this.Requests.Add(name);
                         Tuple<int, byte[]> reply = answer(name);
                         context.Response.StatusCode = reply.Item1;
+                        context.Response.ContentLength64 = reply.Item2.Length;
                         context.Response.OutputStream.Write(reply.Item2, 0, reply.Item2.Length);
                         context.Response.Close();
                     }
@@ -135,6 +139,50 @@ namespace RemessaQUADAVIK.Tests
         public void Dispose()
         {
             this._listener.Close();
+        }
+    }
+
+    /// <summary>Debian's tinyproxy on 127.0.0.1, asking for user and password (BasicAuth); Log holds what it did.</summary>
+    sealed class TinyProxy : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "tinyproxy-" + Guid.NewGuid().ToString("N"));
+        private readonly Process _process;
+        public readonly int Port;
+
+        public TinyProxy(string user, string password)
+        {
+            this.Port = new Uri(Ui.ClosedPortAddress()).Port;
+            Directory.CreateDirectory(this._folder);
+            string config = Path.Combine(this._folder, "tinyproxy.conf");
+            File.WriteAllLines(config, new[]
+            {
+                "Port " + this.Port, "Listen 127.0.0.1", "Allow 127.0.0.1", "Timeout 30", "LogLevel Info",
+                "LogFile \"" + Path.Combine(this._folder, "tinyproxy.log") + "\"", "BasicAuth " + user + " " + password
+            });
+            this._process = Process.Start(new ProcessStartInfo("tinyproxy", "-d -c \"" + config + "\"") { UseShellExecute = false });
+            Ui.PumpUntil(() =>
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", this.Port)) return true;
+                }
+                catch (SocketException)
+                {
+                    return false;
+                }
+            });
+        }
+
+        public string Log
+        {
+            get { return File.ReadAllText(Path.Combine(this._folder, "tinyproxy.log")); }
+        }
+
+        public void Dispose()
+        {
+            this._process.Kill();
+            this._process.WaitForExit();
+            Directory.Delete(this._folder, true);
         }
     }
 }

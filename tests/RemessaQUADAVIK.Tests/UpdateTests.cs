@@ -1,6 +1,7 @@
 extern alias updater;
 using System;
 using System.IO;
+using System.Net;
 using System.Text;
 using updater::RemessaQUADAVIKUpdate;
 using Xunit;
@@ -9,7 +10,7 @@ using MainSettings = RemessaQUADAVIK.Properties.Settings;
 
 namespace RemessaQUADAVIK.Tests
 {
-    /// <summary>U1, U2 and P1: both updates, against a server of the test's own on 127.0.0.1.</summary>
+    /// <summary>U1, U2, U5 and P1: both updates, against a server of the test's own.</summary>
     public partial class UpdaterTests
     {
         private static readonly string MainExe = Path.Combine(Directory, "RemessaQUADAVIK.exe");
@@ -104,6 +105,53 @@ namespace RemessaQUADAVIK.Tests
                     Assert.Equal(3, server.Requests.Count);
                 }
             }, true);
+        }
+
+        /// <summary>Config.xml with a proxy saved, as Configurar Proxy leaves it.</summary>
+        private static void SaveProxy(int port, string password)
+        {
+            new UC
+            {
+                HP = Encrypter.Encrypt("True"),
+                PS = new UC.UserConfigProxySettings
+                {
+                    A = Encrypter.Encrypt("127.0.0.1"),
+                    P = Encrypter.Encrypt(port.ToString()),
+                    U = Encrypter.Encrypt("usuario"),
+                    W = Encrypter.Encrypt(password)
+                }
+            }.Save(ConfigPath);
+        }
+
+        /// <summary>The server is named by this machine's name: a loopback address never goes through a proxy.</summary>
+        [Fact]
+        public void U5_ThroughTheProxy_BothUpdatesGoThroughIt_AndARefusedPasswordBringsTheBoxBack()
+        {
+            using (var proxy = new TinyProxy("usuario", "segredo"))
+            using (var server = new TestServer(Serve, Dns.GetHostName()))
+            {
+                SaveProxy(proxy.Port, "errada");
+                PointAt(server.Address);
+                bool answered = false;
+                using (var form = new RemessaUpdate())
+                using (Ui.Answer("ConnectionMessageBoxForm", box => { answered = true; box.Close(); }))
+                {
+                    form.Show();
+                    Assert.True(Ui.PumpUntil(() => answered));
+                }
+                Assert.Empty(server.Requests);
+
+                SaveProxy(proxy.Port, "segredo");
+                WithProgramAside(MainExe, () => Update(server));
+                WithProgramAside(UpdaterExe, () =>
+                {
+                    MainSettings.Default["UpdateServerAddress"] = server.Address;
+                    new PullRemessaQuadavikUpdate().Pull();
+                });
+                Assert.Equal(new[] { "current_version.txt", "RemessaQUADAVIK.exe", "current_version_update.txt", "RemessaQUADAVIKUpdate.exe" }, server.Requests);
+                Assert.Contains("GET " + server.Address + "RemessaQUADAVIK.exe", proxy.Log);
+                Assert.Contains("GET " + server.Address + "RemessaQUADAVIKUpdate.exe", proxy.Log);
+            }
         }
     }
 }

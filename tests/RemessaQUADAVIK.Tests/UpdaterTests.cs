@@ -150,7 +150,7 @@ namespace RemessaQUADAVIK.Tests
 
                 Ui.Type(Ui.Find<TextBox>(form, "txbPassword"), "segredo");
                 Ui.Click(form, "saveBtn");
-                // The retry goes through the proxy, which refuses: the box comes back.
+                // The retry fails again (nothing listens on the server's port): the box comes back.
                 Assert.True(Ui.PumpUntil(() => boxes == 2));
 
                 string saved = File.ReadAllText(ConfigPath);
