@@ -276,6 +276,7 @@ namespace RemessaQUADAVIKUpdate
             using (var confMsgBox = new ConnectionMessageBoxForm())
             {
                 confMsgBox.ShowDialog();
+                this._proxyOrConnectionError = false;
 
                 switch (confMsgBox.SelectedOption)
                 {
@@ -349,7 +350,6 @@ namespace RemessaQUADAVIKUpdate
                         break;
                 }
             }
-            this._proxyOrConnectionError = false;
         }
 
         private void AssignProxy()

@@ -127,7 +127,6 @@ namespace RemessaQUADAVIK.Tests
                         lock (this.Requests) this.Requests.Add(name);
                         Tuple<int, byte[]> reply = answer(name);
                         context.Response.StatusCode = reply.Item1;
-                        context.Response.ContentLength64 = reply.Item2.Length;
                         context.Response.OutputStream.Write(reply.Item2, 0, reply.Item2.Length);
                         context.Response.Close();
                     }
