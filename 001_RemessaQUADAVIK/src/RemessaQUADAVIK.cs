@@ -276,8 +276,13 @@ namespace RemessaQUADAVIK
             this.indice = e.RowIndex;
             DacteInformation.RowNumber = e.RowIndex;
             DacteInformation.Search = TitulosDactes.ContainsKey(e.RowIndex);
+            // Limpar Tabela and Desvincular Tudo empty the Dactes folder, so it must be there.
+            FileDirecotryManager diretorios = new FileDirecotryManager();
+            diretorios.CreateSubDirectory(diretorios.RootDiretoryGenerate(), @"\Dactes");
 
             new DacteInformation().ShowDialog(this);
+            // Vincular, Desvincular and Desvincular Tudo end the dialog by Hide(), which under Mono leaves its owner disabled.
+            this.Enabled = true;
         }
 
         private void dgvLista_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -348,6 +353,7 @@ namespace RemessaQUADAVIK
                 if (!row.IsNewRow)
                 {
                     this.Desvincula(row.Index);
+                    this.updateVincula(this.dgvLista, row.Index);
                 }
             }
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Xunit;
@@ -143,6 +144,7 @@ namespace RemessaQUADAVIK.Tests
                 Ui.ClickCell(this.Grid, 0, "colDacte");
             }
 
+            Assert.True(this.Window.Enabled);
             Assert.Equal(new[] { "Erro" }, messages);
             Assert.Contains("broken.xml - Erro: XML identificado como NFe inválida.", notImported);
             Assert.Equal(notImported.Replace("\r", "").Trim(), Clipboard.GetText().Trim());
@@ -172,6 +174,7 @@ namespace RemessaQUADAVIK.Tests
                 Ui.ClickCell(this.Grid, 1, "colDacte");
             }
             Assert.Equal(2, shown);
+            Assert.True(this.Window.Enabled);
             Assert.False(MainWindow.TitulosDactes.ContainsKey(1));
             Assert.Null(this.Grid.Rows[1].Cells["colChaveCTe"].Value);
             Assert.Equal("Vincular", this.Grid.Rows[1].Cells["colDacte"].Value);
@@ -183,10 +186,44 @@ namespace RemessaQUADAVIK.Tests
             {
                 Ui.ClickCell(this.Grid, 0, "colDacte");
             }
+            Assert.True(this.Window.Enabled);
             Assert.Empty(MainWindow.TitulosDactes);
             Assert.Empty(MainWindow.ListaDacte);
             Assert.Null(this.Grid.Rows[2].Cells["colChaveCTe"].Value);
+            for (int row = 0; row < 3; row++)
+            {
+                Assert.Equal("Vincular", this.Grid.Rows[row].Cells["colDacte"].Value);
+            }
             System.IO.Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void M3_Dacte_F5ClearsTheTableWhenTheDactesFolderIsMissing()
+        {
+            // The constructor emptied RemessaGenerate: its Dactes folder is missing, as in a fresh bin/.
+            this.Grid.Rows.Add();
+
+            int rows = 0;
+            object left = null;
+            Exception error = null;
+            using (Ui.Answer("MessageBoxForm", box => box.DialogResult = DialogResult.Yes))
+            using (Ui.Answer("DacteInformation", dialog =>
+            {
+                var grid = Ui.Find<DataGridView>(dialog, "dgvModalDacte");
+                grid.Rows[0].Cells["colNFe"].Value = Key1;
+                MethodInfo onKeyUp = typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+                error = Record.Exception(() => onKeyUp.Invoke(dialog, new object[] { new KeyEventArgs(Keys.F5) }));
+                rows = grid.Rows.Count;
+                left = grid.Rows[0].Cells["colNFe"].Value;
+                Ui.Click(dialog, "btnSair");
+            }))
+            {
+                Ui.ClickCell(this.Grid, 0, "colDacte");
+            }
+
+            Assert.Null(error);
+            Assert.Equal(1, rows);
+            Assert.Null(left);
         }
 
         [Fact]
