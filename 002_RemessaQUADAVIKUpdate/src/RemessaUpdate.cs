@@ -27,7 +27,7 @@ namespace RemessaQUADAVIKUpdate
         public RemessaUpdate()
         {
             this.InitializeComponent();
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             this._config = new UC();
             this._defaultVersion = "v0";
             this._currentVersion = String.Empty;
@@ -136,8 +136,11 @@ namespace RemessaQUADAVIKUpdate
                 {
                     data = this.DownloadFile();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message + "\r \r \n" + Convert.ToString(ex.InnerException));
+                    this._proxyOrConnectionError = true;
+                    this.Invoke(new MethodInvoker(this.ProxyRequired));
                 }
 
                 if (data == null)
@@ -153,9 +156,10 @@ namespace RemessaQUADAVIKUpdate
 
                     try
                     {
-                        var fs = new FileStream(newPath, FileMode.Create);
-                        fs.Write(data, 0, data.Length);
-                        fs.Close();
+                        using (var fs = new FileStream(newPath, FileMode.Create))
+                        {
+                            fs.Write(data, 0, data.Length);
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -182,14 +186,16 @@ namespace RemessaQUADAVIKUpdate
                             this.DeleteFiles(temporaryPath);
 
                             Application.Exit();
+                            return;
                         }
                     }
 
                     try
                     {
-                        var fs = new FileStream(oldPath, FileMode.Create);
-                        fs.Write(data, 0, data.Length);
-                        fs.Close();
+                        using (var fs = new FileStream(oldPath, FileMode.Create))
+                        {
+                            fs.Write(data, 0, data.Length);
+                        }
                     }
                     catch (Exception ex)
                     {

@@ -1,8 +1,10 @@
 extern alias updater;
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Windows.Forms;
 using updater::RemessaQUADAVIKUpdate;
 using Xunit;
 using Encrypter = updater::RemessaQUADAVIK.GeneralEncrypter;
@@ -73,6 +75,35 @@ namespace RemessaQUADAVIK.Tests
             });
         }
 
+        /// <summary>The program can't be replaced while it runs (here: an immutable file).</summary>
+        [Fact]
+        public void U1_Update_AProgramThatCanNotBeReplaced_IsSaidOnce_AndTheUpdaterCloses()
+        {
+            WithProgramAside(MainExe, () =>
+            {
+                Process.Start("chattr", "+i \"" + MainExe + "\"").WaitForExit();
+                try
+                {
+                    int messages = 0;
+                    using (var server = new TestServer(Serve))
+                    using (var form = new RemessaUpdate())
+                    using (Ui.Answer("MessageBoxForm", box => { messages++; box.DialogResult = DialogResult.OK; }))
+                    {
+                        PointAt(server.Address);
+                        form.Show();
+                        Assert.True(Ui.PumpUntil(() => form.IsDisposed));
+                        Ui.PumpUntil(() => false, 1000);
+                    }
+                    Assert.Equal(1, messages);
+                    Assert.False(File.Exists(Started));
+                }
+                finally
+                {
+                    Process.Start("chattr", "-i \"" + MainExe + "\"").WaitForExit();
+                }
+            }, true);
+        }
+
         [Fact]
         public void U2_UpToDate_DownloadsNothing_SavesConfig_AndStartsTheProgram()
         {
@@ -121,6 +152,23 @@ namespace RemessaQUADAVIK.Tests
                     W = Encrypter.Encrypt(password)
                 }
             }.Save(ConfigPath);
+        }
+
+        [Fact]
+        public void U5_AProxyPortOutOfRange_IsShown_AndTheBoxComesBack()
+        {
+            SaveProxy(70000, "segredo");
+            PointAt(Ui.ClosedPortAddress());
+            int messages = 0;
+            bool answered = false;
+            using (var form = new RemessaUpdate())
+            using (Ui.Answer("MessageBoxForm", box => { messages++; box.DialogResult = DialogResult.OK; }))
+            using (Ui.Answer("ConnectionMessageBoxForm", box => { answered = true; box.Close(); }))
+            {
+                form.Show();
+                Assert.True(Ui.PumpUntil(() => answered));
+            }
+            Assert.Equal(1, messages);
         }
 
         /// <summary>The server is named by this machine's name: a loopback address never goes through a proxy.</summary>

@@ -1,6 +1,7 @@
 extern alias updater;
 using System;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using updater::RemessaQUADAVIKUpdate;
@@ -46,6 +47,7 @@ namespace RemessaQUADAVIK.Tests
                 PointAt(server.Address);
                 form.Show();
 
+                Assert.False(ServicePointManager.SecurityProtocol.HasFlag(SecurityProtocolType.Ssl3));
                 Assert.NotNull(Ui.Find<PictureBox>(form, "logoPB").Image);
                 Assert.NotNull(Ui.Find<PictureBox>(form, "loadingPB").Image);
                 Assert.True(Ui.PumpUntil(() => answered));
