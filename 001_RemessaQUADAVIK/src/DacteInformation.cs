@@ -291,7 +291,7 @@ namespace RemessaQUADAVIK
                             // dhEmi starts with year-month-day at fixed positions, so
                             // "YYYY-MM-DDThh:mm:ss..." becomes "DD/MM/YYYY". That is the text
                             // Convert.ToDateTime reads back when linking or saving.
-                            var formattedDate = cteEmissionDate != null ? cteEmissionDate.ToString().Substring(8, 2) + "/" + cteEmissionDate.ToString().Substring(5, 2) + "/" + cteEmissionDate.ToString().Substring(0, 4) : cteEmissionDate;
+                            var formattedDate = !string.IsNullOrEmpty(cteEmissionDate) ? cteEmissionDate.ToString().Substring(8, 2) + "/" + cteEmissionDate.ToString().Substring(5, 2) + "/" + cteEmissionDate.ToString().Substring(0, 4) : cteEmissionDate;
                             var cteTotalValue = default(string);
                             var nCT = elemt.Element(ns + "ide").Element(ns + "nCT").Value;
                             var cfopValue = string.Empty;
@@ -344,6 +344,7 @@ namespace RemessaQUADAVIK
                             else
                             {
                                 RemessaQUADAVIK.showMessage("XML identificado como DACTE invalida. Arquivo: " + _directory);
+                                continue;
                             }
 
                             var i = 0;
@@ -502,15 +503,15 @@ namespace RemessaQUADAVIK
 
                 // Only rows with key, value, date, name and phone set become DACTEs. The blank
                 // padding row has null cells and is skipped. Imported rows always hold strings,
-                // empty ones included.
+                // empty ones included: an empty date or value is read as none, like atualizaTotal.
                 if (cellNFe.Value != null && cellValorFace.Value != null && colData.Value != null && cellNomeTransp.Value != null && cellTelefoneTransp.Value != null)
                 {
                     DACTE dacte = new DACTE();
                     dacte.nfe = cellNFe.Value.ToString();
                     // colDataEmissao holds "dd/MM/yyyy" text. This parse and the value parse
                     // assume a day-first, comma-decimal culture.
-                    dacte.dataEmissao = Convert.ToDateTime(colData.Value);
-                    dacte.faceValue = Convert.ToDouble(cellValorFace.Value.ToString().Replace(".", ","));
+                    dacte.dataEmissao = colData.Value.ToString() != "" ? Convert.ToDateTime(colData.Value) : default(DateTime);
+                    dacte.faceValue = cellValorFace.Value.ToString() != "" ? Convert.ToDouble(cellValorFace.Value.ToString().Replace(".", ",")) : 0;
                     dacte.NomeTransp = cellNomeTransp.Value.ToString();
                     dacte.FoneTransp = cellTelefoneTransp.Value.ToString();
                     dacte.CFOPs = cellCFOPs.Value.ToString();
@@ -527,9 +528,12 @@ namespace RemessaQUADAVIK
             if (!Search)
             {
                 // A new code is the count plus one: with codes 1, 2 and 3 stored, the new list
-                // gets 4. The list is stored before the quantity check. If the quantity is
+                // gets 4; a code still taken (an unlinked list left a gap) moves on to the next
+                // free one. The list is stored before the quantity check. If the quantity is
                 // refused, no title points to it, and LimpaListas drops it the next time it runs.
                 codLista = RemessaQUADAVIK.ListaDacte.Keys.Count + 1;
+                while (RemessaQUADAVIK.ListaDacte.ContainsKey(codLista))
+                    codLista++;
 
                 RemessaQUADAVIK.ListaDacte.Add(codLista, LISTADACTE);
             }
@@ -600,9 +604,9 @@ namespace RemessaQUADAVIK
 
                 var x = RemessaQUADAVIK.TitulosDactes[RowNumber];
                 List<DACTE> dactes = RemessaQUADAVIK.ListaDacte[x];
-                // The list is refilled in place, so every title mapped to this code sees the new
-                // rows.
-                dactes.Clear();
+                // The list is refilled in place once every row is read, so every title mapped to
+                // this code sees the new rows and a failed save leaves it as it was.
+                List<DACTE> novas = new List<DACTE>();
                 foreach (DataGridViewRow LinhaGrid in dgvModalDacte.Rows)
                 {
                     DataGridViewCell cellNFe = LinhaGrid.Cells["colNFe"];
@@ -616,20 +620,23 @@ namespace RemessaQUADAVIK
                     {
                         DACTE dacte = new DACTE();
                         dacte.nfe = cellNFe.Value.ToString();
-                        dacte.dataEmissao = Convert.ToDateTime(colData.Value);
-                        dacte.faceValue = Convert.ToDouble(cellValorFace.Value.ToString().Replace(".", ","));
+                        dacte.dataEmissao = colData.Value.ToString() != "" ? Convert.ToDateTime(colData.Value) : default(DateTime);
+                        dacte.faceValue = cellValorFace.Value.ToString() != "" ? Convert.ToDouble(cellValorFace.Value.ToString().Replace(".", ",")) : 0;
                         dacte.NomeTransp = cellNomeTransp.Value.ToString();
                         dacte.FoneTransp = cellTelefoneTransp.Value.ToString();
                         dacte.CFOPs = cellCFOPs.Value != null ? cellCFOPs.Value.ToString() : null;
-                        dactes.Add(dacte);
+                        novas.Add(dacte);
                     }
                 }
 
-                if (dactes.Count <= 0)
+                if (novas.Count <= 0)
                 {
                     showMessage("É preciso importar Dactes para vincular.", "Erro");
                     return;
                 }
+
+                dactes.Clear();
+                dactes.AddRange(novas);
 
                 showMessage("Registro Atualizado com sucesso.", "Importante");
                 RemessaQUADAVIK.CarregaDadosTranpDacte(RowNumber);
@@ -701,8 +708,8 @@ namespace RemessaQUADAVIK
                     {
                         case "colDataEmissao":
                             // This writes the same dd/MM/yyyy text the import produces, so Save
-                            // can parse it back.
-                            value = string.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(listaDacte[c].dataEmissao.Date));
+                            // can parse it back; a DACTE linked without a date shows none.
+                            value = listaDacte[c].dataEmissao != default(DateTime) ? string.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(listaDacte[c].dataEmissao.Date)) : string.Empty;
                             break;
 
                         case "colValorFace":

@@ -83,7 +83,7 @@ namespace RemessaQUADAVIK
         /// <returns></returns>
         public string CreateSubDirectory(string rootDiretory, string subDiretory)
         {
-            string fullPath = rootDirectory + subDiretory;
+            string fullPath = rootDiretory + subDiretory;
 
             try
             {
@@ -106,7 +106,7 @@ namespace RemessaQUADAVIK
         /// <param name="subDiretory"></param>
         public void DeleteSubDirectory(string rootDiretory, string subDiretory)
         {
-            string fullPath = rootDirectory + subDiretory;
+            string fullPath = rootDiretory + subDiretory;
 
             try
             {

@@ -74,13 +74,14 @@ namespace RemessaQUADAVIK
                     if (aux.Substring(0, index.Value).Length == 0)
                     {
                         aux = aux.Insert(0, "0");
+                        index++;
                     }
                     int decimaisAux = 3;
-                    // When fewer than two decimals follow, only one is kept; for example "1,5"
-                    // stays "1,5".
+                    // When fewer than two decimals follow, those there are kept; for example "1,5"
+                    // stays "1,5" and "5," stays "5,".
                     if (((index.Value) + 3) > (aux.Length))
                     {
-                        decimaisAux = 2;
+                        decimaisAux = aux.Length - index.Value;
                     }
                     aux = aux.Remove((index.Value) + decimaisAux, (aux.Length) - (index.Value + decimaisAux));
 
@@ -159,7 +160,7 @@ namespace RemessaQUADAVIK
         {
             string originalString = value as string;
             string aux = string.Empty;
-            aux = this.formataNumeros(originalString);
+            aux = this.formataNumeros(originalString.Replace(".", ""));
             string formatString = string.Empty;
 
             if (aux.Length == 8)

@@ -152,8 +152,11 @@ namespace RemessaQUADAVIK
                     // plaintext is never longer than ciphertext.
                     byte[] plainTextBytes = new byte[cipherTextBytes.Length];
 
-                    // Start decrypting.
-                    int decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+                    // Start decrypting. A read may return fewer bytes than asked, so it reads until
+                    // the end.
+                    int decryptedByteCount = 0, read;
+                    while ((read = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+                        decryptedByteCount += read;
 
                     // Convert decrypted data into a string. 
                     // Let us assume that the original plaintext string was UTF8-encoded.

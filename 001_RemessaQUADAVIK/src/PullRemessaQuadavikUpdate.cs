@@ -91,9 +91,10 @@ namespace RemessaQUADAVIK
                 Directory.CreateDirectory(temporaryPath);
 
                 //5º Grava arquivo no TMP
-                var fs = new FileStream(originExeFilePath, FileMode.Create);
-                fs.Write(file, 0, file.Length);
-                fs.Close();
+                using (var fs = new FileStream(originExeFilePath, FileMode.Create))
+                {
+                    fs.Write(file, 0, file.Length);
+                }
 
                 //6º Limpa o arquivo antigo
                 if (File.Exists(APPLICATION_DIRECTORY + "//" + exeFileName))
@@ -102,9 +103,10 @@ namespace RemessaQUADAVIK
                 }
 
                 //7º Atualização do aquivo direção em APPLICATION_DIRECTORY
-                var fs2 = new FileStream(destinationExeFilePath, FileMode.Create);
-                fs2.Write(file, 0, file.Length);
-                fs2.Close();
+                using (var fs2 = new FileStream(destinationExeFilePath, FileMode.Create))
+                {
+                    fs2.Write(file, 0, file.Length);
+                }
 
                 //8º Limpeza do da pasta TMP por garantia
                 DeleteFiles(temporaryPath);

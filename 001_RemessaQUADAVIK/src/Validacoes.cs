@@ -149,9 +149,11 @@ namespace RemessaQUADAVIK
 
         public bool ValidaCNPJ(string value)
         {
-            // Only dots, slashes and hyphens are removed; any other non-digit, or fewer than 14
-            // characters, throws inside the try and yields false.
+            // Only dots, slashes and hyphens are removed; any other non-digit throws inside the try
+            // and yields false, and so does a length other than 14.
             String CNPJ = value.Replace(".", "").Replace("/", "").Replace("-", "");
+            if (CNPJ.Length != 14)
+                return false;
             int[] digitos, soma, resultado;
 
             int nrDig;

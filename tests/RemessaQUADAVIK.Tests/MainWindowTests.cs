@@ -197,6 +197,78 @@ namespace RemessaQUADAVIK.Tests
             System.IO.Directory.Delete(folder, true);
         }
 
+        /// <summary>Imports the files into title row's dialog, then acts in it; returns what the act threw.</summary>
+        private Exception InDialog(int row, string folder, string[] files, Action<Form> act)
+        {
+            Exception error = null;
+            using (Ui.Answer("MessageBoxForm", box => box.DialogResult = DialogResult.Yes))
+            using (ChooseFiles(folder, files))
+            using (Ui.Answer("DacteInformation", dialog =>
+            {
+                if (files.Length > 0) Ui.Click(dialog, "btnImport");
+                error = Record.Exception(() => act(dialog));
+                if (dialog.Visible) dialog.Close();
+            }))
+            {
+                Ui.ClickCell(this.Grid, row, "colDacte");
+            }
+            return error;
+        }
+
+        private static void Link(Form dialog)
+        {
+            Ui.Find<TextBox>(dialog, "txbQtdDup").Text = "1";
+            Ui.Click(dialog, "btnVincular");
+        }
+
+        [Fact]
+        public void M3_Dacte_CTesMissingValueOrDateAreImportedAndLinked_AndAFailedSaveKeepsTheList()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ctes-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "semvalor.xml"), CTe(Key1, "Alfa", "1").Replace("<vRec>1</vRec>", ""));
+            File.WriteAllText(Path.Combine(folder, "semprestacao.xml"), CTe(Key2, "Beta", "2").Replace("<vPrest><vRec>2</vRec></vPrest>", ""));
+            File.WriteAllText(Path.Combine(folder, "semdata.xml"), CTe(Key2, "Gama", "3").Replace("<dhEmi>2026-03-10T10:00:00-03:00</dhEmi>", ""));
+            this.Grid.Rows.Add();
+
+            Assert.Null(this.InDialog(0, folder, new[] { "semvalor.xml", "semprestacao.xml", "semdata.xml" }, Link));
+            List<DACTE> linked = MainWindow.ListaDacte[MainWindow.TitulosDactes[0]];
+            Assert.Equal(new[] { "Alfa", "Gama" }, linked.Select(d => d.NomeTransp));
+            Assert.Equal(0, linked[0].faceValue);
+
+            // Reopened, the DACTE without a date shows none. A date that can't be read fails the save,
+            // and the list keeps its DACTEs.
+            object noDate = null;
+            Assert.Null(this.InDialog(0, folder, new string[0], dialog =>
+            {
+                DataGridView grid = Ui.Find<DataGridView>(dialog, "dgvModalDacte");
+                noDate = grid.Rows[1].Cells["colDataEmissao"].Value;
+                grid.Rows[0].Cells["colDataEmissao"].Value = "31/02/2026";
+                Ui.Click(dialog, "btnSalvar");
+            }));
+            Assert.Equal("", noDate);
+            Assert.Equal(2, MainWindow.ListaDacte[MainWindow.TitulosDactes[0]].Count);
+            System.IO.Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void M3_Dacte_LinkingAfterAnUnlinkTakesAFreeCode()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ctes-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.xml"), CTe(Key1, "Alfa", "1"));
+            this.Grid.Rows.Add();
+            this.Grid.Rows.Add();
+
+            Assert.Null(this.InDialog(0, folder, new[] { "a.xml" }, Link));
+            Assert.Null(this.InDialog(1, folder, new[] { "a.xml" }, Link));
+            Assert.Null(this.InDialog(0, folder, new string[0], dialog => Ui.Click(dialog, "btnDesVincular")));
+            Assert.Null(this.InDialog(0, folder, new[] { "a.xml" }, Link));
+            Assert.Equal(2, MainWindow.ListaDacte.Count);
+            Assert.NotEqual(MainWindow.TitulosDactes[0], MainWindow.TitulosDactes[1]);
+            System.IO.Directory.Delete(folder, true);
+        }
+
         [Fact]
         public void M3_Dacte_F5ClearsTheTableWhenTheDactesFolderIsMissing()
         {

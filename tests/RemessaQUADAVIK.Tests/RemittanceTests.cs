@@ -147,6 +147,16 @@ namespace RemessaQUADAVIK.Tests
         }
 
         [Fact]
+        public void L2_Folders_ASubDirectoryIsCreatedAndDeletedUnderTheGivenRoot()
+        {
+            string sub = Path.Combine(Folders.OutputDiretoryGenerate(), "Sub");
+            Folders.CreateSubDirectory(Folders.OutputDiretoryGenerate(), @"\Sub");
+            Assert.True(System.IO.Directory.Exists(sub));
+            Folders.DeleteSubDirectory(Folders.OutputDiretoryGenerate(), @"\Sub");
+            Assert.False(System.IO.Directory.Exists(sub));
+        }
+
+        [Fact]
         public void L2_ZipHelpers_WriteAndExtractAgain()
         {
             string folder = Path.Combine(Path.GetTempPath(), "zip-" + Guid.NewGuid().ToString("N"));

@@ -69,6 +69,8 @@ namespace RemessaQUADAVIK.Tests
             string error = null;
             Assert.Equal("12,34", Formatacoes.formataNumeros("12,345", ref error));
             Assert.Equal("0,5", Formatacoes.formataNumeros(",5", ref error));
+            Assert.Equal("0,55", Formatacoes.formataNumeros(",55", ref error));
+            Assert.Equal("5,", Formatacoes.formataNumeros("5,", ref error));
             Assert.Equal("150", Formatacoes.formataNumeros("R$ 150", ref error));
             Assert.Null(error);
             Assert.Equal("", Formatacoes.formataNumeros("1.500,50", ref error));
