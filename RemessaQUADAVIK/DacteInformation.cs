@@ -53,8 +53,8 @@ namespace RemessaQUADAVIK
 
             if (Search)
             {
-                var x = RemessaQUADAVIK.TitulosDactes[RowNumber];
-                List<DACTE> list = RemessaQUADAVIK.ListaDacte[x];
+                var codigo = RemessaQUADAVIK.TitulosDactes[RowNumber];
+                List<DACTE> list = RemessaQUADAVIK.ListaDacte[codigo];
                 populaGridDacte(list, dgvModalDacte);
 
                 // Search mode edits an existing link: linking and clearing are off, unlinking and
@@ -100,23 +100,22 @@ namespace RemessaQUADAVIK
                 atualizaTotal(view);
 
                 // This empties the Dactes folder, including copies left by every earlier import.
-                var Directory = new FileDirecotryManager();
-                Directory.ClearDirectory(Directory.RootDiretoryGenerate() + "\\Dactes");
+                var DirectoryManager = new FileDirecotryManager();
+                DirectoryManager.ClearDirectory(DirectoryManager.RootDiretoryGenerate() + "\\Dactes");
             }
         }
 
         private void verificaTecla(DataGridView view, KeyEventArgs args)
         {
-            // Raw key codes: 116 is F5 and 121 is F10. KeyPreview is on, so these reach the form
-            // even while the grid has focus.
-            if (args.KeyValue == 116) // F5
+            // KeyPreview is on, so these keys reach the form even while the grid has focus.
+            if (args.KeyCode == Keys.F5)
             {
                 if (Search)
                     RemessaQUADAVIK.showMessage(" Não é permitido limpar a tabela pois está vinculada.", "Atenção");
                 else
                     limpaTabela();
             }
-            else if (args.KeyValue == 121) //F10
+            else if (args.KeyCode == Keys.F10)
             {
                 leArquivo(dgvModalDacte);
             }
@@ -182,8 +181,7 @@ namespace RemessaQUADAVIK
 
         private void DacteInformation_KeyUp(object sender, KeyEventArgs e)
         {
-            DataGridView view = dgvModalDacte;
-            verificaTecla(view, e);
+            verificaTecla(dgvModalDacte, e);
         }
 
         /// <summary>
@@ -196,18 +194,17 @@ namespace RemessaQUADAVIK
             table.Columns.Add("nmFile");
             table.Columns.Add("dsError");
 
-            var valid = 1;
             string Endereco = string.Empty;
             string Pasta = string.Empty;
 
             OpenFileDialog EnderecoArquivo = new OpenFileDialog();
             EnderecoArquivo.Filter = "XML Files (*.xml)|*.xml";
             EnderecoArquivo.Multiselect = true;
-            if ((valid != 0) && ((EnderecoArquivo.ShowDialog() == DialogResult.OK)))
+            if (EnderecoArquivo.ShowDialog() == DialogResult.OK)
             {
                 // The folder is the first full path minus its file name: "folder\a.xml" minus
                 // "a.xml" gives "folder\". Every selected file is then read from that folder.
-                Pasta = EnderecoArquivo.FileName.ToString().Replace(EnderecoArquivo.SafeFileNames[0], "");
+                Pasta = EnderecoArquivo.FileName.Replace(EnderecoArquivo.SafeFileNames[0], "");
                 string[] arquivos = EnderecoArquivo.SafeFileNames;
 
                 try
@@ -218,9 +215,9 @@ namespace RemessaQUADAVIK
                     // new row below it, so imports append; a blank last row is reused.
                     if (view.Rows.Count > 0)
                     {
-                        foreach (var item in view.Rows[view.Rows.Count - 1].Cells)
+                        foreach (DataGridViewCell item in view.Rows[view.Rows.Count - 1].Cells)
                         {
-                            if (((DataGridViewCell)item).Value != null)
+                            if (item.Value != null)
                             {
                                 isEmpty = true;
                                 break;
@@ -234,7 +231,7 @@ namespace RemessaQUADAVIK
                         view.Rows.Add();
 
                     int row = view.Rows.Count - 1;
-                    FileDirecotryManager Directory = new FileDirecotryManager();
+                    FileDirecotryManager DirectoryManager = new FileDirecotryManager();
                     FileManager manager = new FileManager();
 
                     for (int file = 0; file < arquivos.Length; file++)
@@ -291,7 +288,7 @@ namespace RemessaQUADAVIK
                             // dhEmi starts with year-month-day at fixed positions, so
                             // "YYYY-MM-DDThh:mm:ss..." becomes "DD/MM/YYYY". That is the text
                             // Convert.ToDateTime reads back when linking or saving.
-                            var formattedDate = !string.IsNullOrEmpty(cteEmissionDate) ? cteEmissionDate.ToString().Substring(8, 2) + "/" + cteEmissionDate.ToString().Substring(5, 2) + "/" + cteEmissionDate.ToString().Substring(0, 4) : cteEmissionDate;
+                            var formattedDate = !string.IsNullOrEmpty(cteEmissionDate) ? cteEmissionDate.Substring(8, 2) + "/" + cteEmissionDate.Substring(5, 2) + "/" + cteEmissionDate.Substring(0, 4) : cteEmissionDate;
                             var cteTotalValue = default(string);
                             var nCT = elemt.Element(ns + "ide").Element(ns + "nCT").Value;
                             var cfopValue = string.Empty;
@@ -347,15 +344,13 @@ namespace RemessaQUADAVIK
                                 continue;
                             }
 
-                            var i = 0;
                             foreach (var col in Columns)
                             {
                                 if (view.Rows.Count <= row)
                                     view.Rows.Add();
 
                                 var cell = view.Rows[row].Cells[col];
-                                var colType = new DataGridViewTextBoxColumn();
-                                colType = view.Columns[cell.ColumnIndex] as DataGridViewTextBoxColumn;
+                                var colType = view.Columns[cell.ColumnIndex] as DataGridViewTextBoxColumn;
 
                                 string value = string.Empty;
                                 switch (col)
@@ -397,14 +392,13 @@ namespace RemessaQUADAVIK
                                 {
                                     cell.Value = value;
                                 }
-                                i++;
                             }
 
                             // The copy comes after the row is filled. A copy failure therefore
                             // leaves the row in the grid while the IOException handler stops the
                             // batch.
-                            var raiz = Directory.RootDiretoryGenerate();
-                            var folder = Directory.CreateSubDirectory(raiz, @"\Dactes");
+                            var raiz = DirectoryManager.RootDiretoryGenerate();
+                            var folder = DirectoryManager.CreateSubDirectory(raiz, @"\Dactes");
                             manager.CopyFiles(Pasta, folder, arquivos[file], cteId + ".xml");
 
                             // Only documents that got this far advance row, so rejected files
@@ -489,8 +483,6 @@ namespace RemessaQUADAVIK
         private void btnVincular_Click(object sender, EventArgs e)
         {
             List<DACTE> LISTADACTE = new List<DACTE>();
-            String NFe = string.Empty;
-            String faceValue = string.Empty;
 
             foreach (DataGridViewRow LinhaGrid in dgvModalDacte.Rows)
             {
@@ -579,18 +571,18 @@ namespace RemessaQUADAVIK
 
         private void btnDesVincular_Click(object sender, EventArgs e)
         {
-            var x = RemessaQUADAVIK.indice;
+            var indice = RemessaQUADAVIK.indice;
             // The link is removed before LimpaListas runs, so its list counts as unlinked. That
             // list is dropped unless another title still maps to it. This uses indice, not
             // RowNumber.
-            RemessaQUADAVIK.TitulosDactes.Remove(x);
+            RemessaQUADAVIK.TitulosDactes.Remove(indice);
             LimpaListas();
 
-            RemessaQUADAVIK.Desvincula(x);
+            RemessaQUADAVIK.Desvincula(indice);
             this.Hide();
 
             // Atualiza botão de vincular ...
-            RemessaQUADAVIK.updateVincula(RemessaQUADAVIK.dgvLista, x);
+            RemessaQUADAVIK.updateVincula(RemessaQUADAVIK.dgvLista, indice);
             RemessaQUADAVIK.buttonDacteColor();
             RemessaQUADAVIK.Focus();
         }
@@ -599,11 +591,8 @@ namespace RemessaQUADAVIK
         {
             try
             {
-                String NFe = string.Empty;
-                String faceValue = string.Empty;
-
-                var x = RemessaQUADAVIK.TitulosDactes[RowNumber];
-                List<DACTE> dactes = RemessaQUADAVIK.ListaDacte[x];
+                var codigo = RemessaQUADAVIK.TitulosDactes[RowNumber];
+                List<DACTE> dactes = RemessaQUADAVIK.ListaDacte[codigo];
                 // The list is refilled in place once every row is read, so every title mapped to
                 // this code sees the new rows and a failed save leaves it as it was.
                 List<DACTE> novas = new List<DACTE>();
@@ -642,21 +631,21 @@ namespace RemessaQUADAVIK
                 RemessaQUADAVIK.CarregaDadosTranpDacte(RowNumber);
                 RemessaQUADAVIK.updateVincula(RemessaQUADAVIK.dgvLista, RowNumber);
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                showMessage("Ocorreu um erro inesperado ao salvar. Descrição:" + x.Message, "Erro");
+                showMessage("Ocorreu um erro inesperado ao salvar. Descrição:" + ex.Message, "Erro");
             }
         }
 
         private void btnDesvincularALL_Click(object sender, EventArgs e)
         {
             var indice = RemessaQUADAVIK.indice;
-            var x = RemessaQUADAVIK.TitulosDactes[indice];
+            var codigo = RemessaQUADAVIK.TitulosDactes[indice];
 
             // Titles linked to any stored list are gathered first and removed afterwards, so the
-            // collection is not changed while it is enumerated. Only list x is then removed from
-            // ListaDacte.
-            List<int?> titles = new List<int?>();
+            // collection is not changed while it is enumerated. Only this title's list is then
+            // removed from ListaDacte.
+            List<int> titles = new List<int>();
             foreach (var item in RemessaQUADAVIK.TitulosDactes)
             {
                 if (RemessaQUADAVIK.ListaDacte.ContainsKey(item.Value))
@@ -664,15 +653,14 @@ namespace RemessaQUADAVIK
             }
             foreach (var item in titles)
             {
-                var result = Convert.ToInt32(item);
                 //Remove nota que estao vinculadas
-                RemessaQUADAVIK.TitulosDactes.Remove(result);
+                RemessaQUADAVIK.TitulosDactes.Remove(item);
             }
 
             RemessaQUADAVIK.DesvinculaTudo();
-            RemessaQUADAVIK.ListaDacte.Remove(x);
+            RemessaQUADAVIK.ListaDacte.Remove(codigo);
             var DirectoryManager = new FileDirecotryManager();
-            // Emptied for all imports, not only the copies behind list x.
+            // Emptied for all imports, not only the copies behind this title's list.
             DirectoryManager.ClearDirectory(DirectoryManager.RootDiretoryGenerate() + "\\Dactes");
 
             this.Hide();
@@ -686,7 +674,6 @@ namespace RemessaQUADAVIK
         public void populaGridDacte(List<DACTE> listaDacte, DataGridView view)
         {
             List<string> Columns = GetDacteColumns();
-            var i = 0;
             // Filling starts at the last row, which after Load is the blank row added there. The
             // first DACTE fills it instead of leaving a gap.
             int j = view.Rows.Count - 1; // soma linha
@@ -700,8 +687,7 @@ namespace RemessaQUADAVIK
                         view.Rows.Add();
 
                     var cell = view.Rows[j].Cells[col];
-                    var colType = new DataGridViewTextBoxColumn();
-                    colType = view.Columns[cell.ColumnIndex] as DataGridViewTextBoxColumn;
+                    var colType = view.Columns[cell.ColumnIndex] as DataGridViewTextBoxColumn;
 
                     string value = string.Empty;
                     switch (col)
@@ -709,7 +695,7 @@ namespace RemessaQUADAVIK
                         case "colDataEmissao":
                             // This writes the same dd/MM/yyyy text the import produces, so Save
                             // can parse it back; a DACTE linked without a date shows none.
-                            value = listaDacte[c].dataEmissao != default(DateTime) ? string.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(listaDacte[c].dataEmissao.Date)) : string.Empty;
+                            value = listaDacte[c].dataEmissao != default(DateTime) ? string.Format("{0:dd/MM/yyyy}", listaDacte[c].dataEmissao.Date) : string.Empty;
                             break;
 
                         case "colValorFace":
@@ -723,15 +709,15 @@ namespace RemessaQUADAVIK
                             break;
 
                         case "colNomeTransportadora":
-                            value = listaDacte[c].NomeTransp != null && listaDacte[c].NomeTransp.ToString() != "" ? listaDacte[c].NomeTransp : string.Empty;
+                            value = listaDacte[c].NomeTransp != null && listaDacte[c].NomeTransp != "" ? listaDacte[c].NomeTransp : string.Empty;
                             break;
 
                         case "colTelefoneTransportadora":
-                            value = listaDacte[c].FoneTransp != null && listaDacte[c].FoneTransp.ToString() != "" ? listaDacte[c].FoneTransp : string.Empty;
+                            value = listaDacte[c].FoneTransp != null && listaDacte[c].FoneTransp != "" ? listaDacte[c].FoneTransp : string.Empty;
                             break;
 
                         case "colCFOPs":
-                            value = listaDacte[c].CFOPs != null && listaDacte[c].CFOPs.ToString() != "" ? listaDacte[c].CFOPs : string.Empty;
+                            value = listaDacte[c].CFOPs != null && listaDacte[c].CFOPs != "" ? listaDacte[c].CFOPs : string.Empty;
                             break;
                     }
 
@@ -744,7 +730,6 @@ namespace RemessaQUADAVIK
                     {
                         cell.Value = value;
                     }
-                    i++;
                 }
                 j++;
             }
