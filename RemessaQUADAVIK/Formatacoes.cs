@@ -122,11 +122,10 @@ namespace RemessaQUADAVIK
         {
             // Values that are not strings become null here.
             string originalString = value as string;
-            string aux = string.Empty;
-            aux = this.formataNumeros(originalString);
+            string aux = this.formataNumeros(originalString);
             if (aux.Length == 10)
             {
-                return (String.Empty + "(" + aux.Substring(0, 2) + ") " + aux.Substring(2, 4) + "-" + aux.Substring(6, 4));
+                return ("(" + aux.Substring(0, 2) + ") " + aux.Substring(2, 4) + "-" + aux.Substring(6, 4));
             }
             else
             {
@@ -139,15 +138,14 @@ namespace RemessaQUADAVIK
         public string formataCelular(object value, ref string error)
         {
             string originalString = value as string;
-            string aux = string.Empty;
-            aux = this.formataNumeros(originalString);
+            string aux = this.formataNumeros(originalString);
             if (aux.Length == 10)
             {
-                return (String.Empty + "(" + aux.Substring(0, 2) + ") " + aux.Substring(2, 4) + "-" + aux.Substring(6, 4));
+                return ("(" + aux.Substring(0, 2) + ") " + aux.Substring(2, 4) + "-" + aux.Substring(6, 4));
             }
             else if (aux.Length == 11)
             {
-                return (String.Empty + "(" + aux.Substring(0, 2) + ") " + aux.Substring(2, 5) + "-" + aux.Substring(7, 4));
+                return ("(" + aux.Substring(0, 2) + ") " + aux.Substring(2, 5) + "-" + aux.Substring(7, 4));
             }
             else
             {
@@ -159,8 +157,7 @@ namespace RemessaQUADAVIK
         public string formataCep(object value, ref string error)
         {
             string originalString = value as string;
-            string aux = string.Empty;
-            aux = this.formataNumeros(originalString.Replace(".", ""));
+            string aux = this.formataNumeros(originalString.Replace(".", ""));
             string formatString = string.Empty;
 
             if (aux.Length == 8)
@@ -181,8 +178,7 @@ namespace RemessaQUADAVIK
         public string formataData(object value, ref string error)
         {
             string originalString = value as string;
-            string aux = string.Empty;
-            aux = this.formataNumeros(originalString);
+            string aux = this.formataNumeros(originalString);
             string formatString = string.Empty;
 
             // The string is rebuilt one character at a time; the short forms append their whole
@@ -207,7 +203,7 @@ namespace RemessaQUADAVIK
                 }
                 else if ((aux.Length == 2) || (aux.Length == 1))
                 {
-                    if (formatString.ToString().Length < 10)
+                    if (formatString.Length < 10)
                     {
                         string param = null;
                         string zeroDia = null;
@@ -224,7 +220,7 @@ namespace RemessaQUADAVIK
                         formatString += String.Concat(zeroDia, aux, "/", param, DateTime.Now.Month, "/", DateTime.Now.Year);
                     }
                 }
-                else if (aux.Length == 4 && formatString.ToString().Length < 10)
+                else if (aux.Length == 4 && formatString.Length < 10)
                 {
                     // Four digits are read as day and month of the current year.
                     formatString += String.Concat(aux.Substring(0, 2), "/", aux.Substring(2, 2), "/", DateTime.Now.Year);
@@ -261,7 +257,6 @@ namespace RemessaQUADAVIK
 
         public string formataUF(object value, ref string error)
         {
-            string formatString = string.Empty;
             string aux = this.formataNumeros(value);
             // Any two characters without digits are accepted and upper-cased; the letters are not
             // checked against a list.
@@ -279,8 +274,7 @@ namespace RemessaQUADAVIK
         public string formataCPFCNPJ(object value, ref string error)
         {
             string originalString = value.ToString().Replace(".", "").Replace("-", "").Replace("/", "");
-            string aux = string.Empty;
-            aux = this.formataNumeros(originalString);
+            string aux = this.formataNumeros(originalString);
             string formatString = string.Empty;
             if (aux.Length == 11)
             {

@@ -90,9 +90,7 @@ namespace RemessaQUADAVIK
         /// </summary>
         public bool ValidaCPF(string CPF)
         {
-            string _cpf = string.Empty;
-            string auxCPF = CPF.Replace(".", "").Replace("-", "");
-            _cpf = auxCPF;
+            string _cpf = CPF.Replace(".", "").Replace("-", "");
             bool Sequencia = true;
             if (_cpf.Length != 11) //se o comprimento do valor informado for diferente de 11, retorna falso.
                 return false;
@@ -278,14 +276,14 @@ namespace RemessaQUADAVIK
                 int numMilhar = Convert.ToInt32(value.Remove(8).Remove(0, 7));
                 int numDezena = Convert.ToInt32(value.Remove(0, 29));
                 // With those three removed, 27 digits remain: the blocks are 0-6, 7-16 and 17-26.
-                String noveDigitos = value.Remove(7, 1).Remove(17, 1).Remove(27, 1);
+                String digitos = value.Remove(7, 1).Remove(17, 1).Remove(27, 1);
                 for (int i = 0; i < 27; i++)
                 {
                     if (i % 2 == 0)
                     {
                         // Even positions are doubled, and a two-digit result is replaced by the
                         // sum of its digits, for example 7 becomes 14 and then 5.
-                        int pos = 2 * Int32.Parse(noveDigitos[i].ToString());
+                        int pos = 2 * Int32.Parse(digitos[i].ToString());
                         string strNum = pos.ToString();
                         if (strNum.Length > 1)
                         {
@@ -295,20 +293,20 @@ namespace RemessaQUADAVIK
                     }
                     else
                     {
-                        calculoMilionesimo[i] = Int32.Parse(noveDigitos[i].ToString());
+                        calculoMilionesimo[i] = Int32.Parse(digitos[i].ToString());
                     }
                 }
-                int numVO = 0;
+                int numV0 = 0;
                 int numV1 = 0;
                 int numV2 = 0;
                 int digMilionesimo = 0;
                 int digMilhar = 0;
-                int digZena = 0;
+                int digDezena = 0;
                 for (int i = 0; i < 27; i++)
                 {
                     if (i < 7)
                     {
-                        numVO += calculoMilionesimo[i];
+                        numV0 += calculoMilionesimo[i];
                     }
                     else if ((i >= 7) && (i < 17))
                     {
@@ -321,14 +319,14 @@ namespace RemessaQUADAVIK
                 }
                 // Each check digit is 10 minus the last digit of its block sum; a last digit of 0
                 // gives 10, which the following lines turn into 0.
-                digMilionesimo = 10 - Convert.ToInt32(numVO.ToString()[numVO.ToString().Length - 1].ToString());
+                digMilionesimo = 10 - Convert.ToInt32(numV0.ToString()[numV0.ToString().Length - 1].ToString());
                 digMilhar = 10 - Convert.ToInt32(numV1.ToString()[numV1.ToString().Length - 1].ToString());
-                digZena = 10 - Convert.ToInt32(numV2.ToString()[numV2.ToString().Length - 1].ToString());
+                digDezena = 10 - Convert.ToInt32(numV2.ToString()[numV2.ToString().Length - 1].ToString());
                 digMilionesimo = (digMilionesimo > 9) ? 0 : digMilionesimo;
                 digMilhar = (digMilhar > 9) ? 0 : digMilhar;
-                digZena = (digZena > 9) ? 0 : digZena;
+                digDezena = (digDezena > 9) ? 0 : digDezena;
 
-                if ((numMilionesimo == digMilionesimo) && (numMilhar == digMilhar) && (numDezena == digZena))
+                if ((numMilionesimo == digMilionesimo) && (numMilhar == digMilhar) && (numDezena == digDezena))
                 {
                     return true;
                 }
