@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -181,30 +180,17 @@ namespace RemessaQUADAVIK
         private void AssignProxy()
         {
             #region ParamsCriptografed
-            string address = _address;
             int port = 0;
 
-            object dataPort = _port;
-
-            if (dataPort != null && dataPort != DBNull.Value)
+            if (_port != null)
             {
-                port = Convert.ToInt32(dataPort);
-            }
-
-            string user = _user;
-            string pass = null;
-
-            object dataPass = _password;
-
-            if (dataPass != null && dataPass != DBNull.Value)
-            {
-                pass = dataPass.ToString();
+                port = Convert.ToInt32(_port);
             }
             #endregion
 
-            _client.Proxy = new WebProxy(address, port)
+            _client.Proxy = new WebProxy(_address, port)
             {
-                Credentials = new NetworkCredential(user, pass)
+                Credentials = new NetworkCredential(_user, _password)
             };
         }
 
@@ -271,7 +257,7 @@ namespace RemessaQUADAVIK
                 }
                 #endregion
 
-                if (_hasProxyConfig && !String.IsNullOrEmpty(_address) && !String.IsNullOrEmpty(_port) && !String.IsNullOrEmpty(_address) && !String.IsNullOrEmpty(_port))
+                if (_hasProxyConfig && !String.IsNullOrEmpty(_address) && !String.IsNullOrEmpty(_port))
                 {
                     _hasProxyConfig = true;
                 }
@@ -300,7 +286,7 @@ namespace RemessaQUADAVIK
 
             public static UC Load(string path)
             {
-                string strFile = System.IO.File.ReadAllText(path, Encoding.Default);
+                string strFile = File.ReadAllText(path, Encoding.Default);
                 StringReader strRead = new StringReader(strFile);
                 XmlSerializer serializer = new XmlSerializer(typeof(UC));
                 return (UC)serializer.Deserialize(strRead);

@@ -360,29 +360,16 @@ namespace RemessaQUADAVIKUpdate
 
         private void AssignProxy()
         {
-            string address = this.txbAddress.Text;
             int port = 0;
 
-            object val = this.txbPort.Text;
-
-            if (val != null && val != System.DBNull.Value)
+            if (this.txbPort.Text != null)
             {
-                port = Convert.ToInt32(val);
+                port = Convert.ToInt32(this.txbPort.Text);
             }
 
-            WebProxy webProxy = new WebProxy(address, port);
+            WebProxy webProxy = new WebProxy(this.txbAddress.Text, port);
 
-            string user = this.txbUser.Text;
-            string password = null;
-
-            val = this.txbPassword.Text;
-
-            if (val != null && val != System.DBNull.Value)
-            {
-                password = val.ToString();
-            }
-
-            webProxy.Credentials = new NetworkCredential(user, password);
+            webProxy.Credentials = new NetworkCredential(this.txbUser.Text, this.txbPassword.Text);
 
             this._client.Proxy = webProxy;
         }
@@ -505,7 +492,7 @@ namespace RemessaQUADAVIKUpdate
                 }
                 catch { }
 
-                if (this._hasProxyConfig && !String.IsNullOrEmpty(this.txbAddress.Text) && !String.IsNullOrEmpty(this.txbPort.Text) && !String.IsNullOrEmpty(this.txbAddress.Text) && !String.IsNullOrEmpty(this.txbPort.Text))
+                if (this._hasProxyConfig && !String.IsNullOrEmpty(this.txbAddress.Text) && !String.IsNullOrEmpty(this.txbPort.Text))
                 {
                     this.cbUseProxyServer.Checked = true;
                 }
